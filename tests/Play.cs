@@ -10,6 +10,7 @@ static class Play
 {
 	public static void Fresh (Action<int> prefs = null)
 	{
+		Engine.Restart ();
 		PlayerPrefs.DeleteAll ();
 		prefs?.Invoke (0);
 		PlayerPrefs.Save ();

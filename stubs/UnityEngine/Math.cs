@@ -27,7 +27,6 @@ namespace UnityEngine
 			this.z = z;
 		}
 
-		public static Vector3 zero => new Vector3 (0, 0, 0);
 		public static Vector3 one => new Vector3 (1, 1, 1);
 		public float magnitude => (float)Math.Sqrt (x * x + y * y + z * z);
 

@@ -39,7 +39,7 @@ namespace UnityEngine
 				for (Type t = pair.Key.GetType (); t != typeof(Component); t = t.BaseType)
 					foreach (var f in t.GetFields (System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public
 						| System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly))
-						if (!f.Attributes.HasFlag (System.Reflection.FieldAttributes.NotSerialized))
+						if (!f.IsDefined (typeof(NonSerializedAttribute), false))
 							f.SetValue (pair.Value, CopyValue (f.GetValue (pair.Key), map));
 			if (position.HasValue)
 				copy.transform.position = position.Value;
