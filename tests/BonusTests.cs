@@ -26,6 +26,13 @@ public class BonusTests
 		Assert.NotNull (Named ("BonusEffect"));
 		Do ("wait 1.1");
 		Assert.Null (Named ("BonusEffect"));
+
+		Paths (50, 0);
+		Do ("wait 5");
+		int bonus = p.bonusVirus, viruses = p.countVirusKilled;
+		Do ("swipe -10 0 8 0");
+		Assert.True (p.countBitKilled > 0 && p.countVirusKilled >= viruses + 2);
+		Assert.Equal (bonus, p.bonusVirus);
 	}
 
 	[Fact]

@@ -167,6 +167,7 @@ public class GameTests
 		Until (() => p.gameOver);
 		Assert.True (All<PathController> ().All (c => c.speed > 4));
 		Until (() => p.levelComplete.activeSelf);
+		Assert.Equal ("0", Text ("ScoreValue"));
 		Assert.False (GameObject.FindGameObjectWithTag ("NextLevel").GetComponent<Button> ().enabled);
 	}
 
