@@ -86,8 +86,8 @@ public static class Example
 	// Presses the active button of that name or label, or flips the active toggle of that name.
 	static string Click (string name)
 	{
-		Button button = UnityEngine.Object.FindObjectsOfType<Button> ().FirstOrDefault (b => b.name == name)
-			?? UnityEngine.Object.FindObjectsOfType<Button> ().FirstOrDefault (b => b.GetComponentInChildren<Text> ()?.text == name);
+		Button[] buttons = UnityEngine.Object.FindObjectsOfType<Button> ();
+		Button button = buttons.FirstOrDefault (b => b.name == name) ?? buttons.FirstOrDefault (b => b.GetComponentInChildren<Text> ()?.text == name);
 		Toggle toggle = UnityEngine.Object.FindObjectsOfType<Toggle> ().FirstOrDefault (t => t.name == name);
 		if (button != null)
 			button.Press ();

@@ -7,7 +7,7 @@ public class BonusTests
 {
 	static Points Download (string level)
 	{
-		Fresh (_ => PlayerPrefs.SetInt ("Unlock", 6));
+		Fresh (() => PlayerPrefs.SetInt ("Unlock", 6));
 		return Level ("Download", level);
 	}
 
@@ -60,7 +60,7 @@ public class BonusTests
 	[Fact]
 	public void AntiVirusClearsCountedVirusesOnlyWithAChargeAndSomethingToClear ()
 	{
-		Fresh (_ => PlayerPrefs.SetInt ("BonusAntiVirus_Download", 1));
+		Fresh (() => PlayerPrefs.SetInt ("BonusAntiVirus_Download", 1));
 		Points p = Level ("Download", "001");
 		BonusAntiVirus bonus = Find<BonusAntiVirus> ();
 		Do ("click Play", "tap AntiVirusBonus");

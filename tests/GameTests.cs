@@ -9,7 +9,7 @@ public class GameTests
 {
 	static Points Download (string level, int unlock = 6)
 	{
-		Fresh (_ => PlayerPrefs.SetInt ("Unlock", unlock));
+		Fresh (() => PlayerPrefs.SetInt ("Unlock", unlock));
 		return Level ("Download", level);
 	}
 
@@ -79,12 +79,12 @@ public class GameTests
 	[Fact]
 	public void WinShowsTheResultsStoresTheHighScoreAndUnlocksTheNextLevel ()
 	{
-		Fresh (_ => PlayerPrefs.SetInt ("HighScore_001_Download", 50));
+		Fresh (() => PlayerPrefs.SetInt ("HighScore_001_Download", 50));
 		Points p = Level ("Download", "001");
 		Do ("click Play");
 		Paths (0, 0);
 		Until (() => p.levelComplete.activeSelf);
-		Assert.Empty (All<BajtLive> ().Where (b => b.transform.position.x < 8));
+		Assert.DoesNotContain (All<BajtLive> (), b => b.transform.position.x < 8);
 		int score = p.countBit * 10 + (p.countVirusKilled + p.countTrueVirusKilled) * 15 - p.countBitKilled * 20 - p.countVirus * 30 + p.bonusVirus * p.bonusValueVirus;
 		Assert.Equal (new[] { "001", score.ToString ("### ### ###").Trim (), "50", p.valueBit.ToString ("### ### ###").Trim () },
 			new[] { "CompleteLevel", "ScoreValue", "HighScoreValue", "DownloadedData" }.Select (Text));

@@ -20,7 +20,7 @@ public class MenuTests
 	[Fact]
 	public void DownloadModeLocksLevelsAboveTheUnlockedOne ()
 	{
-		Fresh (_ => PlayerPrefs.SetInt ("Unlock", 2));
+		Fresh (() => PlayerPrefs.SetInt ("Unlock", 2));
 		Do ("wait 2.4", "click Download");
 		Assert.Equal ("_Download", PlayerPrefs.GetString ("Mode"));
 		Assert.False (Find<AntyController> ().levelMenu.activeSelf);
@@ -47,7 +47,7 @@ public class MenuTests
 	[Fact]
 	public void LevelButtonLoadsTheGameOnlyWhenItsPrefabExists ()
 	{
-		Fresh (_ => PlayerPrefs.SetInt ("Unlock", 7));
+		Fresh (() => PlayerPrefs.SetInt ("Unlock", 7));
 		Do ("wait 2.4", "click Download");
 		Find<LoadLevel> ().maxLevel = 7;
 		Do ("click Back", "click Download", "click 007", "wait 0.1");
@@ -70,7 +70,7 @@ public class MenuTests
 	[Fact]
 	public void OptionsShowTheStoredLanguageAndVersion ()
 	{
-		Fresh (_ => PlayerPrefs.SetString ("Language", "PL"));
+		Fresh (() => PlayerPrefs.SetString ("Language", "PL"));
 		Do ("wait 2.4", "click Options");
 		Assert.True (Find<AntyController> ().levelOptions.activeSelf);
 		Assert.True (Find<AntyController> ().toggle_PL.isOn);

@@ -8,11 +8,11 @@ using Xunit;
 /// <summary>Drives the example's start the way a player does, from a clean first run.</summary>
 static class Play
 {
-	public static void Fresh (Action<int> prefs = null)
+	public static void Fresh (Action prefs = null)
 	{
 		Engine.Restart ();
 		PlayerPrefs.DeleteAll ();
-		prefs?.Invoke (0);
+		prefs?.Invoke ();
 		PlayerPrefs.Save ();
 		UnityEngine.Random.InitState (7);
 		Example.Start ();

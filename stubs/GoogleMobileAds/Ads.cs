@@ -71,8 +71,18 @@ namespace GoogleMobileAds.Common
 		internal bool Created, Loaded, Shown, Destroyed;
 		internal int Shows;
 
-		public void CreateBannerView (string adUnitId, AdSize adSize, AdPosition position) => Create (LastBanner = this);
-		public void CreateInterstitialAd (string adUnitId) => Create (LastInterstitial = this);
+		public void CreateBannerView (string adUnitId, AdSize adSize, AdPosition position)
+		{
+			LastBanner = this;
+			Created = true;
+		}
+
+		public void CreateInterstitialAd (string adUnitId)
+		{
+			LastInterstitial = this;
+			Created = true;
+		}
+
 		public void LoadAd (AdRequest request) => Loaded = Created;
 		public bool IsLoaded () => Loaded;
 		public void ShowBannerView () => Show ();
@@ -81,8 +91,6 @@ namespace GoogleMobileAds.Common
 		public void DestroyBannerView () => Destroy ();
 		public void DestroyInterstitial () => Destroy ();
 		public void SetInAppPurchaseParams (IInAppPurchaseListener listener, string androidPublicKey) { }
-
-		void Create (DeviceAdClient self) => Created = true;
 
 		void Show ()
 		{

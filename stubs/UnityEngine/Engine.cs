@@ -143,15 +143,20 @@ namespace UnityEngine
 				return;
 			}
 			var g = (GameObject)obj;
-			var tree = Enumerable.Repeat (g, 1).Concat (g.transform.GetComponentsInChildrenAll ()).ToList ();
+			var tree = Enumerable.Repeat (g, 1).Concat (Descendants (g.transform)).ToList ();
 			tree.ForEach (o => o.inScene = false);
 			Sync (g);
 			g.transform.Link (null);
 			foreach (GameObject o in tree) {
-				o.destroyed = true;
-				o.components.ForEach (x => x.destroyed = true);
+				MarkDestroyed (o);
 				objects.Remove (o);
 			}
+		}
+
+		static void MarkDestroyed (GameObject g)
+		{
+			g.destroyed = true;
+			g.components.ForEach (c => c.destroyed = true);
 		}
 
 		static void Unload ()
@@ -159,10 +164,7 @@ namespace UnityEngine
 			live = false;
 			foreach (GameObject g in objects.ToList ())
 				Sync (g);
-			foreach (GameObject g in objects) {
-				g.destroyed = true;
-				g.components.ForEach (x => x.destroyed = true);
-			}
+			objects.ForEach (MarkDestroyed);
 			objects.Clear ();
 			routines.Clear ();
 			doomed.Clear ();
@@ -192,8 +194,9 @@ namespace UnityEngine
 
 		internal static IEnumerable<Collider2D> Colliders () => Active ().SelectMany (g => g.components.OfType<Collider2D> ()).Where (c => c.enabled);
 
-		static IEnumerable<GameObject> GetComponentsInChildrenAll (this Transform t) =>
-			t.children.SelectMany (c => Enumerable.Repeat (c.gameObject, 1).Concat (c.GetComponentsInChildrenAll ()));
+		// Every object below t, inactive ones too.
+		static IEnumerable<GameObject> Descendants (Transform t) =>
+			t.children.SelectMany (c => Enumerable.Repeat (c.gameObject, 1).Concat (Descendants (c)));
 	}
 
 	public static class Application
