@@ -102,8 +102,12 @@ public static class Example
 	static string Show ()
 	{
 		var s = new StringBuilder ($"scene: {Application.loadedLevelName}\n");
-		foreach (Text t in UnityEngine.Object.FindObjectsOfType<Text> ())
-			s.Append ($"{t.name}: {t.text.Replace ("\n", " ")}\n");
+		foreach (Text t in UnityEngine.Object.FindObjectsOfType<Text> ()) {
+			Toggle toggle = t.GetComponentInParent<Toggle> ();
+			Button button = t.GetComponentInParent<Button> ();
+			string state = toggle != null ? (toggle.isOn ? " (on)" : " (off)") : button != null && !button.enabled ? " (disabled)" : "";
+			s.Append ($"{t.name}: {t.text.Replace ("\n", " ")}{state}\n");
+		}
 		foreach (GameObject g in UnityEngine.Object.FindObjectsOfType<Transform> ().Select (t => t.gameObject).Where (g => g.tag != "Untagged"))
 			s.Append ($"{g.tag} {g.name} {g.transform.position}\n");
 		return s.ToString ();
@@ -280,6 +284,7 @@ public static class Example
 		p.objectiveViruses = Label ("ObjectiveViruses", t);
 		textes.tHowManyBitsToLose = Label ("KilledToLose", t);
 		p.objectiveBitKill = Label ("ObjectiveKilled", t);
+		textes.tAbout = Label ("Help", t);
 		textes.tPakiet = Label ("HelpPacket", t);
 		textes.tWirus = Label ("HelpVirus", t);
 		textes.tTrojan = Label ("HelpTrojan", t);
