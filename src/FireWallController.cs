@@ -97,7 +97,7 @@ public class FireWallController : MonoBehaviour
 					Destroy (gameObject, 3f);
 				}
 			}
-		} else {
+		} else if (particleCounter != null) {
 			particleCounter.enableEmission = false;
 		}
 	} 

@@ -453,7 +453,7 @@ public class Textes : MonoBehaviour {
 
                 if (tLevelComplete != null)
                 {
-                    tLevelComplete.text = "Poziom ukończony!";
+                    tLevelComplete.text = "Level abgeschlossen!";
                 }
 
                 if (tMenu != null)
@@ -555,7 +555,7 @@ public class Textes : MonoBehaviour {
                 }
                 if (tObjectivesLoose != null)
                 {
-                    tObjectivesLoose.text = "Przegrana";
+                    tObjectivesLoose.text = "Verlieren";
                 }
 
                 if (tObjectivesWin != null)

@@ -55,6 +55,11 @@ public class BonusTests
 		Assert.False (wall.collider2D.enabled);
 		Do ("wait 3.1");
 		Assert.True (wall == null);
+
+		Find<BonusFireWall> ().fireWallPrefab.GetComponent<FireWallController> ().fireWallLife = -1;
+		Until (() => !Find<BonusFireWall> ().isOn);
+		Do ("tap FireWallBonus", "click Pause", "wait 0.1", "click Resume", "wait 11");
+		Assert.NotNull (Find<FireWallController> ());
 	}
 
 	[Fact]

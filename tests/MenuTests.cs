@@ -87,6 +87,9 @@ public class MenuTests
 		Do ("wait 2.4", "click Options", "click DE", "click Back");
 		Assert.Equal ("Herunterladen", Text ("Download"));
 		Assert.Equal ("Ausgang", Text ("Exit"));
+		Do ("click Herunterladen", "click 001", "wait 0.02");
+		Assert.Equal ("Verlieren", Text ("Lose"));
+		Assert.Equal ("Level abgeschlossen!", Find<Textes> ().tLevelComplete.text);
 		Example.Start ();
 		Do ("wait 2.4");
 		Assert.Equal ("Herunterladen", Text ("Download"));
