@@ -531,7 +531,7 @@ public class Textes : MonoBehaviour {
                 }
                 if (tDownload != null)
                 {
-                    tDownload.text = "Pobrane dane";
+                    tDownload.text = "Heruntergeladene Daten";
                 }
 
                 if (tHowManyBitsToWin != null)

@@ -90,6 +90,7 @@ public class MenuTests
 		Do ("click Herunterladen", "click 001", "wait 0.02");
 		Assert.Equal ("Verlieren", Text ("Lose"));
 		Assert.Equal ("Level abgeschlossen!", Find<Textes> ().tLevelComplete.text);
+		Assert.Equal ("Heruntergeladene Daten", Find<Textes> ().tDownload.text);
 		Example.Start ();
 		Do ("wait 2.4");
 		Assert.Equal ("Herunterladen", Text ("Download"));
