@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine.UI;
 using UnityEngine;
 
@@ -16,7 +15,6 @@ public class Textes : MonoBehaviour {
     /// player falls back to "EN" once.
     /// </summary>
     string languageKey = "Language";
-   static Dictionary<string, int> af;
     /// <summary>
     /// Holds the code read in Awake. ChangeLanguage takes its own lg parameter, which hides this
     /// field, so calling it later leaves this value unchanged.
