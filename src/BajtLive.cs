@@ -33,8 +33,8 @@ public class BajtLive : MonoBehaviour {
 	void Awake()
 	{
 		particle = GetComponent<ParticleSystem>();
-		particleSparklesChildren = (Renderer[]) GetComponentsInChildren<Renderer>();
-		lensFlare = (LensFlare[]) GetComponentsInChildren<LensFlare>();
+		particleSparklesChildren = GetComponentsInChildren<Renderer>();
+		lensFlare = GetComponentsInChildren<LensFlare>();
 
 		particle.startSpeed = liveParticle;
 
@@ -69,7 +69,7 @@ public class BajtLive : MonoBehaviour {
 
 				// Equals 1 second for any nonzero liveParticle, e.g. 10 / 10, so the particles and
 				// sound can finish.
-				Destroy (gameObject.gameObject, liveParticle / liveParticle);
+				Destroy (gameObject, liveParticle / liveParticle);
 				isLive = false;
 				points.objectsOnLevel --;
 
@@ -84,7 +84,7 @@ public class BajtLive : MonoBehaviour {
 		}
 		// Runs even while paused and clears every remaining object.
 		if (points.objectsOnLevel == 0 && points.bCanDestroy == false){
-			Destroy (gameObject.gameObject);
+			Destroy (gameObject);
 		}
 	}
 
